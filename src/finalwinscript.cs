@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class finalwinscript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+		StartCoroutine (InitAnim ());
+
+		musicscript.Play ("winmusic", 1.0f);
+	}
+
+	/// <summary>
+	/// Grows the medal from 0 to 0.9 in x and y over ten 0.02 s steps, keeping its z scale. The
+	/// last step sets 0.9, not 1.
+	/// </summary>
+	IEnumerator InitAnim ()
+	{
+		GameObject gb = GameObject.Find ("medal");
+		for (int i = 0; i < 10; i++) {
+		
+			float cx = i * 0.1f;
+			Vector3 temp = new Vector3 (cx, cx, gb.transform.localScale.z);
+			gb.transform.localScale = temp;
+			yield return new WaitForSeconds (0.02f);
+		
+		}
+	}
+
+	public void Medal ()
+	{
+		musicscript.Play ("click", 1.0f);
+		helperscript.LoadLevelCustom(12);
+	
+	}
+	public void Quit ()
+	{
+		musicscript.Play ("click", 1.0f);
+		helperscript.LoadLevelCustom(0);
+	
+	}
+}
