@@ -1,0 +1,4 @@
+public class CustomPos {
+	public float x;
+	public float y;
+}
