@@ -527,12 +527,14 @@ public class configscript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sync the slider to the stored speed. This assumes cannConn is already set, since it is not
-    /// created here the way OnValueChanged does.
+    /// Sync the slider to the stored speed, creating the default cannon configuration first as
+    /// OnValueChanged does.
     /// </summary>
     public void SetTurretSpeedAndOthers()
     {
         GameObject go = GameObject.Find("Slider");
+        if (helperscript.cannConn == null)
+            helperscript.cannConn = helperscript.DefaultCannon(1);
 
         if (go != null)
             go.GetComponent<Slider>().value = helperscript.cannConn.turretSpeed;

@@ -13,15 +13,14 @@ public class finalwinscript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Grows the medal from 0 to 0.9 in x and y over ten 0.02 s steps, keeping its z scale. The
-	/// last step sets 0.9, not 1.
+	/// Grows the medal from 0.1 to 1 in x and y over ten 0.02 s steps, keeping its z scale.
 	/// </summary>
 	IEnumerator InitAnim ()
 	{
 		GameObject gb = GameObject.Find ("medal");
 		for (int i = 0; i < 10; i++) {
 		
-			float cx = i * 0.1f;
+			float cx = (i + 1) * 0.1f;
 			Vector3 temp = new Vector3 (cx, cx, gb.transform.localScale.z);
 			gb.transform.localScale = temp;
 			yield return new WaitForSeconds (0.02f);
