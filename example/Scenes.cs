@@ -13,7 +13,7 @@ public static class Scenes
     {
         Engine.Reset();
         helperscript.music = helperscript.sEffects = true;
-        helperscript.GameStatus = helperscript.lastScene = helperscript.currentStageIndex = 0;
+        helperscript.GameStatus = helperscript.lostStageCount = helperscript.lastScene = helperscript.currentStageIndex = 0;
         helperscript.cannConn = null;
         helperscript.SetFeatures(null);
         for (int i = 0; i < stars.Length; i++) PlayerPrefs.SetInt("stars" + i, stars[i] - '0');
