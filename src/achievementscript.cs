@@ -52,7 +52,7 @@ public class achievementscript : MonoBehaviour {
 		if (config.stars.Length > 59 && config.stars [59] > 0) {
 
 		} else {
-			GameObject.Find("finalBtn").SetActive(false);
+			helperscript.SActive("finalBtn", false);
 
 		}
 	}
@@ -80,9 +80,9 @@ public class achievementscript : MonoBehaviour {
 
 		LastConfig config = helperscript.GetConfig ();
 
-		// This reads stars[22] before the length check below, so it runs even when the array is
-		// shorter.
-		Debug.Log(config.stars[22]);
+		if (config.stars.Length > 22) {
+			Debug.Log(config.stars[22]);
+		}
 		// Each deeper lock opens only when every earlier star check passed, so lock6 needs stars
 		// at indices 22, 27, 40 and 52 all above zero.
 		if (config.stars.Length > 22 && config.stars [22] > 0) {
