@@ -63,12 +63,12 @@ public class singeltonscript : MonoBehaviour {
     }
     static void UnMuteMusic() {
         if (instance != null) {
-            // The title track plays at half volume, every other clip at full.
+            // Every track comes back at the 0.3 it starts at, the title track as well as the others.
             if (instance.audio.clip.name == "drm") {
-                instance.audio.volume = 0.5f;
+                instance.audio.volume = 0.3f;
             }
             else {
-                instance.audio.volume = 1f;
+                instance.audio.volume = 0.3f;
             }
         }
     }

@@ -332,7 +332,7 @@ public class GameTests
         singeltonscript.MuteMusic();
         Assert.Equal(0f, music.volume);
         singeltonscript.UnMuteIfAllowed();
-        Assert.Equal(1f, music.volume);
+        Assert.Equal(0.3f, music.volume);
     }
 
     [Fact]
