@@ -22,7 +22,7 @@ public class adscript : MonoBehaviour
 		if (Advertisement.isSupported) {
 			Advertisement.Initialize(gameId, testMode);
 		}
-		var asd=Advertisement.IsReady(placementId);
+		Advertisement.IsReady(placementId);
     }
 
     public bool IsReady(){

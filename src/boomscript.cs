@@ -94,8 +94,7 @@ public class boomscript : MonoBehaviour {
 	void IncreaseOpacity(){
 		Color thisColor=enemy.GetComponent<SpriteRenderer>().color;
 		// The fade-in runs at 0.8 alpha per second, so going from 0 to 0.9 takes about 1.1 s.
-		var decrease_amount = Time.deltaTime * 0.8f;
-		thisColor.a+= decrease_amount;
+		thisColor.a+= Time.deltaTime * 0.8f;
 		enemy.GetComponent<SpriteRenderer>().color = thisColor;
 		if(thisColor.a>=0.9){
 			isAnimating=false;

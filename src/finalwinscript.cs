@@ -21,8 +21,7 @@ public class finalwinscript : MonoBehaviour {
 		for (int i = 0; i < 10; i++) {
 		
 			float cx = (i + 1) * 0.1f;
-			Vector3 temp = new Vector3 (cx, cx, gb.transform.localScale.z);
-			gb.transform.localScale = temp;
+			gb.transform.localScale = new Vector3 (cx, cx, gb.transform.localScale.z);
 			yield return new WaitForSeconds (0.02f);
 		
 		}
