@@ -144,10 +144,10 @@ public class configscript : MonoBehaviour {
                 if (feat.IsShots2 == true)
                 {
 
-                    Features feats = helperscript.GetFeatures(true);
+                    Features stored = helperscript.GetFeatures(true);
                     // Equal counts mean no unit was taken in this state, so the boost is left
                     // active and nothing is refunded.
-                    if (feats.CountShots2 == feat.CountShots2)
+                    if (stored.CountShots2 == feat.CountShots2)
                     {
                         helperscript.SetFeatures(feat);
                         helperscript.SetText("featTxt", "Double shots already activated!");
@@ -207,8 +207,8 @@ public class configscript : MonoBehaviour {
             if (feat.IsLaser2 == true)
             {
 
-                Features feats = helperscript.GetFeatures(true);
-                if (feats.CountLaser2 == feat.CountLaser2)
+                Features stored = helperscript.GetFeatures(true);
+                if (stored.CountLaser2 == feat.CountLaser2)
                 {
                     helperscript.SetFeatures(feat);
                     helperscript.SetText("featTxt", "Double laser already activated!");
@@ -258,8 +258,8 @@ public class configscript : MonoBehaviour {
             // Same activate/refund rule as the other boosts, applied to missiles.
             if (feat.IsMissile == true)
             {
-                Features feats = helperscript.GetFeatures(true);
-                if (feats.CountMissile == feat.CountMissile)
+                Features stored = helperscript.GetFeatures(true);
+                if (stored.CountMissile == feat.CountMissile)
                 {
                     helperscript.SetFeatures(feat);
                     helperscript.SetText("featTxt", "Missile already activated!");
@@ -309,8 +309,8 @@ public class configscript : MonoBehaviour {
             // Same activate/refund rule as the other boosts, applied to fireballs.
             if (feat.IsFireB == true)
             {
-                Features feats = helperscript.GetFeatures(true);
-                if (feats.CountFireB == feat.CountFireB)
+                Features stored = helperscript.GetFeatures(true);
+                if (stored.CountFireB == feat.CountFireB)
                 {
                     helperscript.SetFeatures(feat);
                     helperscript.SetText("featTxt", "Fireball already activated!");
