@@ -153,10 +153,10 @@ public class achievementscript : MonoBehaviour {
 			GameObject btn = GameObject.Find (btnName);
 			Sprite img = btn.GetComponent <Image> ().sprite;
 			Color clr =(btn.GetComponent <Image> ().color);
-			string badgeName = btn.GetComponentInChildren<Text> ().text;	
+			string medalName = btn.GetComponentInChildren<Text> ().text;	
 			GameObject.Find ("mainBadge").GetComponent <Image> ().sprite = img;
 			GameObject.Find ("mainBadge").GetComponent <Image> ().color = clr;
-			helperscript.SetText ("hooray", "Holder of "+ badgeName + " medal");
+			helperscript.SetText ("hooray", "Holder of "+ medalName + " medal");
 		}
 
 

@@ -4,7 +4,7 @@ public class boomscript : MonoBehaviour {
 
 	private GameObject enemy; 
 	private bool isAnimating;
-	private System.Action someAct;
+	private System.Action animationStep;
 	GameObject cam;
 
 	public Sprite ExplodedSprite;
@@ -19,7 +19,7 @@ public class boomscript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isAnimating){
-			someAct();
+			animationStep();
 		}
 	}
 
@@ -86,7 +86,7 @@ public class boomscript : MonoBehaviour {
 			enemy.transform.position=new Vector3(enemy.transform.position.x,enemy.transform.position.y,0f);
 			enemy.GetComponent<SpriteRenderer>().sprite=ExplodedSprite;
 			isAnimating=true;
-			someAct=IncreaseOpacity;
+			animationStep=IncreaseOpacity;
 			
 		}
 	}

@@ -17,11 +17,11 @@ public class finalwinscript : MonoBehaviour {
 	/// </summary>
 	IEnumerator InitAnim ()
 	{
-		GameObject gb = GameObject.Find ("medal");
+		GameObject medal = GameObject.Find ("medal");
 		for (int i = 0; i < 10; i++) {
 		
 			float cx = (i + 1) * 0.1f;
-			gb.transform.localScale = new Vector3 (cx, cx, gb.transform.localScale.z);
+			medal.transform.localScale = new Vector3 (cx, cx, medal.transform.localScale.z);
 			yield return new WaitForSeconds (0.02f);
 		
 		}

@@ -165,8 +165,8 @@ public class singeltonscript : MonoBehaviour {
         Debug.Log("req init");
         string INTERSTITIAL_ID = "YOUR_ADMOB_INTERSTITIAL_ID";
         interstitial = new GoogleMobileAds.Api.InterstitialAd(INTERSTITIAL_ID);
-        GoogleMobileAds.Api.AdRequest IR = new GoogleMobileAds.Api.AdRequest.Builder().Build();
-        interstitial.LoadAd(IR);
+        GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
     }
     /// <summary>
     /// Also starts a request when none exists yet, so the first call returns false and a later call
